@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class HandBrake : MonoBehaviour {
+
+	/// <summary>
+	/// This holds the enabled instance and clears it when the component is disabled.
+	/// </summary>
+	public static HandBrake mstatic_stopCar;
+	CarController carSpeed;
+
+	void OnEnbale(){ if(mstatic_stopCar == null) mstatic_stopCar = this; }
+	void OnDisable(){ if(mstatic_stopCar != null) mstatic_stopCar = null; 	}
+
+	public void StopCar()
+	{
+	}
+}
