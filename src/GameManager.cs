@@ -71,8 +71,8 @@ public class GameManager : MonoBehaviour {
 		// The saved car number indexes mg_carArray directly, so it must be between 0 and the array
 		// length minus one, or Awake throws before anything else is set up.
 		mg_playerCar = mg_carArray[StaticVariables.sv_carSelectedNumber];
-		//Instantiate the Player car in a fixed position
-		Instantiate(mg_playerCar, mt_iniPosi.position, Quaternion.identity);
+		//Instantiate the Player car in a fixed position and keep the instance
+		mg_playerCar = (GameObject)Instantiate(mg_playerCar, mt_iniPosi.position, Quaternion.identity);
 
 		//Find the PausePage Game object which has the tag PausePage
 		mg_pausePage = GameObject.FindGameObjectWithTag ("PausePage").gameObject;

@@ -8,10 +8,13 @@ public class HandBrake : MonoBehaviour {
 	public static HandBrake mstatic_stopCar;
 	CarController carSpeed;
 
-	void OnEnbale(){ if(mstatic_stopCar == null) mstatic_stopCar = this; }
+	void OnEnable(){ if(mstatic_stopCar == null) mstatic_stopCar = this; }
 	void OnDisable(){ if(mstatic_stopCar != null) mstatic_stopCar = null; 	}
 
 	public void StopCar()
 	{
+		//find the player car's controller and stop the car
+		carSpeed = GameObject.FindGameObjectWithTag("Player").GetComponent<CarController>();
+		carSpeed.rigidbody.velocity = Vector3.zero;
 	}
 }

@@ -12,8 +12,9 @@ public class LevelLockManager : MonoBehaviour
 
     public void SetLocks()
     {
-		// A missing key reads as 0 and falls into this first branch, so lock 0 is hidden even with
-		// no saved progress.
+		// A missing key reads as 0: below 2 no level is unlocked and every lock stays. Lock 0 hides
+		// from 2 on.
+		if(PlayerPrefs.GetInt (GameSaveData.prefs_unlockedLevels) < 2 ) return;
 		if(PlayerPrefs.GetInt (GameSaveData.prefs_unlockedLevels) <= 2 )
 		{
 			mrend_lock[0].enabled =false;
