@@ -38,13 +38,11 @@ public static class Commands
 			case "exit":
 				GameObject other = Find(w[2]);
 				if ((g = Find(w[1])) == null || other == null) return;
-				g.SendMessage(w[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other.GetComponent<Collider>());
-				Engine.Step();
+				Engine.Step(() => g.SendMessage(w[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other.GetComponent<Collider>()));
 				break;
 			case "press":
 				if ((g = Find(w[1])) == null) return;
-				if (w.Length > 3) g.SendMessage(w[2], Value(w[3])); else g.SendMessage(w[2]);
-				Engine.Step();
+				Engine.Step(() => { if (w.Length > 3) g.SendMessage(w[2], Value(w[3])); else g.SendMessage(w[2]); });
 				break;
 			case "set":
 				if ((f = Field(w[1])) != null) f.SetValue(null, Convert.ChangeType(w[2], f.FieldType, CultureInfo.InvariantCulture));

@@ -38,6 +38,8 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && g.activeInHierarchy) Activate(g, false);
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear();
+			pendingLevel = null;
+			pendingAsync = null;
 			Application.loadedLevelName = name;
 			building = true;
 			build();
@@ -45,8 +47,8 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && g.activeInHierarchy) Activate(g, true);
 		}
 
-		// One frame: Start, Update, coroutines, invokes, then the end of the frame
-		public static void Step()
+		// One frame: Start, the start's physics or input events, Update, coroutines, invokes, then the end of the frame
+		public static void Step(Action events = null)
 		{
 			frame++;
 			Time.now += Time.deltaTime;
@@ -55,6 +57,7 @@ namespace UnityEngine
 				foreach (Component c in g.components.ToArray())
 					if (c is MonoBehaviour) live.Add((MonoBehaviour)c);
 			foreach (MonoBehaviour m in live) if (Running(m) && !m.started) { m.started = true; Call(m, "Start"); }
+			if (events != null) events();
 			foreach (MonoBehaviour m in live) if (Running(m) && m.started) Call(m, "Update");
 			foreach (MonoBehaviour m in live)
 			{
