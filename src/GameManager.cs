@@ -162,7 +162,8 @@ public class GameManager : MonoBehaviour {
 			}
 		}
 		
-		if(mb_showDirection)
+		//the arrow turns once PointDirection has given it a target
+		if(mb_showDirection && mt_driveDirection != null)
 		{
 			//Find the quaternion between the arrow and the destination...
 			Quaternion lookRotation = Quaternion.LookRotation((mt_driveDirection.position - mg_arrow.transform.position));

@@ -33,7 +33,7 @@ static class Play
 		Console.SetOut(output);
 		try { foreach (string line in lines) Commands.Run(line); }
 		finally { Console.SetOut(console); }
-		Assert.DoesNotContain("Exception", output.ToString());
+		Assert.False(output.ToString().Contains("Exception"), output.ToString());
 		return output.ToString();
 	}
 
