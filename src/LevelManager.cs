@@ -75,7 +75,6 @@ public class LevelManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-        PlayerPrefs.DeleteAll();
         rateMeUI.SetActive(false);
 		mg_pausePage.SetActive(false);
 		//Level Conditions
