@@ -14,7 +14,7 @@ public static class Commands
 		if (w.Length == 0) return;
 		try { Do(w); }
 		catch (IndexOutOfRangeException) { Console.WriteLine("missing argument: " + line); }
-		catch (FormatException) { Console.WriteLine("bad value: " + line); }
+		catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { Console.WriteLine("bad value: " + line); }
 	}
 
 	static void Do(string[] w)

@@ -78,7 +78,10 @@ public class MenuTests
 	public void GameModeCameraBringsTheGameModePageAndStopsTheButtonEffects()
 	{
 		Start("Menu");
-		Run("wait 6");
+		Run("wait 6.3");
+		bool blinked = !Shown("RemoveAdsBtn");
+		Run("wait 0.3");
+		Assert.True(blinked || !Shown("RemoveAdsBtn"));
 		string output = Run("press MainCamera GameModeCam", "wait 3.2");
 		Assert.Equal(new Vector3(0, 4, 12), Obj("MainCamera").transform.position);
 		Assert.Equal(0, X("GameModeUI"), 2);

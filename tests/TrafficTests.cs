@@ -218,7 +218,7 @@ public class TrafficTests
 		string output = Run("press GameManager DaimondScore");
 		Assert.DoesNotContain("achievement", output);
 		output = Run("press GameManager DaimondScore", "press GameManager DaimondScore");
-		Assert.Single(output.Split('\n').Where(l => l.Contains("achievement_novice")));
+		Assert.Single(output.Split('\n'), l => l.Contains("achievement_novice"));
 		Assert.True(StaticVariables.sv_noviceTH);
 		Assert.False(StaticVariables.sv_mediocreTH);
 		PlayerPrefs.SetFloat(GameSaveData.prefs_score, 140000);

@@ -33,8 +33,7 @@ namespace UnityEngine
 		// Drops the scene and builds the named one; every object exists before the first Awake
 		public static void Load(string name)
 		{
-			Action build;
-			if (!scenes.TryGetValue(name, out build)) { Debug.Log("Level '" + name + "' couldn't be loaded"); return; }
+			if (!Known(name)) return;
 			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && g.activeInHierarchy) Activate(g, false);
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear();
@@ -42,9 +41,16 @@ namespace UnityEngine
 			pendingAsync = null;
 			Application.loadedLevelName = name;
 			building = true;
-			build();
+			scenes[name]();
 			building = false;
 			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && g.activeInHierarchy) Activate(g, true);
+		}
+
+		internal static bool Known(string name)
+		{
+			if (name != null && scenes.ContainsKey(name)) return true;
+			Debug.Log("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+			return false;
 		}
 
 		// One frame: Start, the start's physics or input events, Update, coroutines, invokes, then the end of the frame
@@ -241,9 +247,10 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName;
 		// The swap happens at the end of the frame
-		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
+		public static void LoadLevel(string name) { if (Engine.Known(name)) Engine.pendingLevel = name; }
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
+			if (!Engine.Known(name)) return new AsyncOperation();
 			Engine.pendingAsync = new AsyncOperation { level = name, frame = Engine.frame };
 			return Engine.pendingAsync;
 		}
