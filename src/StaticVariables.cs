@@ -1,5 +1,3 @@
-using UnityEngine;
-
 //Static variables that carry the game state across the scene loads
 public class StaticVariables
 {

@@ -120,12 +120,18 @@ public class StuntTests
 		Assert.Equal("Traffic", Application.loadedLevelName);
 	}
 
-	[Fact]
-	public void RateOkOpensTheStoreAndShowsTheFailUI()
+	// The third win brings the rate prompt
+	static void RatePrompt(string wait)
 	{
 		Stunt("StuntScene01");
 		LevelManager.RateMeCount = 2;
-		Run("press LevelManager LevelWinPage true", "wait 0.1");
+		Run("press LevelManager LevelWinPage true", wait);
+	}
+
+	[Fact]
+	public void RateOkOpensTheStoreAndShowsTheFailUI()
+	{
+		RatePrompt("wait 0.1");
 		Assert.False(Obj("CloseBtn").activeSelf);
 		Assert.Contains("OpenURL ", Run("tap OkBtn"));
 		Assert.Equal(1, PlayerPrefs.GetInt("RateMeShow"));
@@ -136,9 +142,7 @@ public class StuntTests
 	[Fact]
 	public void RateCloseAppearsAfterThreeSecondsAndOpensNothing()
 	{
-		Stunt("StuntScene01");
-		LevelManager.RateMeCount = 2;
-		Run("press LevelManager LevelWinPage true", "wait 3.1");
+		RatePrompt("wait 3.1");
 		Assert.True(Obj("CloseBtn").activeSelf);
 		Assert.DoesNotContain("OpenURL", Run("tap CloseBtn"));
 		Assert.False(Obj("RateMeUI").activeSelf);

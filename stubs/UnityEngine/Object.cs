@@ -21,8 +21,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Engine.doomed.Add(obj); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = Engine.Clone((GameObject)original, position, rotation);
-			return copy;
+			return Engine.Clone((GameObject)original, position, rotation);
 		}
 	}
 
