@@ -34,9 +34,7 @@ namespace UnityEngine
 		public static void Load(string name)
 		{
 			if (!Known(name)) return;
-			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && g.activeInHierarchy) Activate(g, false);
-			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
-			objects.Clear();
+			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) Remove(g);
 			pendingLevel = null;
 			pendingAsync = null;
 			Application.loadedLevelName = name;
