@@ -44,6 +44,12 @@ public static class Commands
 				if ((g = Find(w[1])) == null) return;
 				Engine.Step(() => { if (w.Length > 3) g.SendMessage(w[2], Value(w[3])); else g.SendMessage(w[2]); });
 				break;
+			case "drive":
+				if ((g = Find(w[1])) == null) return;
+				if (g.rigidbody == null) { Console.WriteLine(w[1] + " has no Rigidbody"); return; }
+				Vector3 v = new Vector3(float.Parse(w[2], CultureInfo.InvariantCulture), float.Parse(w[3], CultureInfo.InvariantCulture), float.Parse(w[4], CultureInfo.InvariantCulture));
+				Engine.Step(() => g.rigidbody.velocity = v);
+				break;
 			case "set":
 				if ((f = Field(w[1])) != null) f.SetValue(null, Convert.ChangeType(w[2], f.FieldType, CultureInfo.InvariantCulture));
 				break;
@@ -85,7 +91,8 @@ public static class Commands
 		if (int.TryParse(text, out i)) return i;
 		if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out x)) return x;
 		if (bool.TryParse(text, out b)) return b;
-		return text;
+		GameObject g = Engine.Find(text);
+		return g != null ? (object)g.transform : text;
 	}
 
 	static void Show(GameObject g)

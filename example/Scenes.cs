@@ -66,8 +66,8 @@ public static class Scenes
 		menu.mscript_RemoveAds = Add<BtnEffect>(Gui("RemoveAdsBtn", introUI, 0.9f, 0.1f).gameObject);
 		menu.mscript_UnlockCars = Add<BtnEffect>(Gui("UnlockCarsBtn", carSelectUI, 0.1f, 0.1f).gameObject);
 		menu.mg_vehicleSlider = Gui("VehicleSwitch", carSelectUI, 0.5f, 0.1f).gameObject;
-		menu.mg_kmText = Text("KmText", carSelectUI, 0.9f, 0.92f).gameObject;
-		menu.mg_lockText = Text("LockText", carSelectUI, 0.575f, 0.87f).gameObject;
+		menu.mg_kmText = Text("KmText", null, 0.9f, 0.92f).gameObject;
+		menu.mg_lockText = Text("LockText", null, 0.575f, 0.87f).gameObject;
 		menu.mgui_finger = Gui("Finger", carSelectUI, 0.5f, 0.3f);
 		Add<Credits>(Gui("CreditsTex", menu.ms_settingsUI.gameObject, 0.5f, 0.5f).gameObject);
 

@@ -152,10 +152,10 @@ public class GameManager : MonoBehaviour {
 				}
 				else
 				{
-					// For example, 75.4 seconds left gives 1 minute and 15.4 seconds, which prints
+					// For example, 75.4 seconds left gives 1 minute and 15 whole seconds, which prints
 					// as "1:15".
 					float mf_min = Mathf.Floor(mf_timerLevel/60);
-					float mf_sec = mf_timerLevel%60;
+					float mf_sec = Mathf.Floor(mf_timerLevel%60);
 					
 					mtext_timer.text = string.Format("{0:0}:{1:00}", mf_min, mf_sec);
 				}
@@ -528,6 +528,26 @@ public class GameManager : MonoBehaviour {
 
 	public void RateGame()
 	{
+		//ask until the player has rated the game
+		if(PlayerPrefs.GetInt("RateMeShow") == 0)
+		{
+			MobileNativeDialog dialog = new MobileNativeDialog("Rate This Game", "Do you want to rate this game?");
+			dialog.OnComplete += OnRateDialogClose;
+		}
+	}
+
+	//=================native popup for rating the game================
+	void OnRateDialogClose(MNDialogResult result)
+	{
+		switch(result)
+		{
+		case MNDialogResult.YES:
+			Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.carsgame&hl=en");   //open play store
+			PlayerPrefs.SetInt("RateMeShow",1);
+			break;
+		case MNDialogResult.NO:
+			break;
+		}
 	}
 
 	public void PointDirection(Transform goDirection)

@@ -207,19 +207,12 @@ public class MenuHandler : MonoBehaviour
    }
 
    /// <summary>
-   /// Flips the slide-up button. IntroUI also calls this, so every call reverses the current state.
+   /// Shows the slide-up button. OptionOut's tween and IntroUI call this.
    /// </summary>
    public void SliderBtnUp()
    {
       mscript_RemoveAds.BtnEffectOn();                 //turn on remove ads btn effect
-      if (btn_slideUp.guiTexture.enabled == true)
-      {
-          btn_slideUp.guiTexture.enabled = false;
-      }
-      else
-      {
-          btn_slideUp.guiTexture.enabled = true;
-      }                //enable sldier btn
+      btn_slideUp.guiTexture.enabled = true;           //enable sldier btn
    }
 
    public void SettingsPage()

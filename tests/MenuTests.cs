@@ -31,6 +31,8 @@ public class MenuTests
 		Assert.True(Get<Rigidbody>("MenuCar").isKinematic);
 		foreach (string wheel in new[] { "BackLeft", "BackRight", "FrontLeft", "FrontRight" }) Assert.False(Get<Wheel>(wheel).enabled);
 		Assert.Equal(0, X("IntroUI"), 2);
+		Run("wait 4");
+		Assert.True(Shown("SlideUp"));
 	}
 
 	[Fact]
@@ -106,6 +108,8 @@ public class MenuTests
 		Assert.True(Obj("VehicleSwitch").activeSelf);
 		Assert.Equal(1, Get<GUIText>("KmText").color.a, 2);
 		Assert.Equal(1, Get<GUIText>("LockText").color.a, 2);
+		Assert.Equal(0.9f, X("KmText"), 3);
+		Assert.Equal(0.575f, X("LockText"), 3);
 		Run("wait 1");
 		Assert.Equal(0, Get<GUITexture>("Finger").color.a, 2);
 	}

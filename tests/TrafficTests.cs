@@ -122,11 +122,13 @@ public class TrafficTests
 	public void TimerCountsDownStopsWhilePausedAndFailsAtZero()
 	{
 		Level3();
-		Run("wait 1");
+		Run("wait 0.9");
 		Assert.Equal("1:14", Get<GUIText>("Timer").text);
 		Run("press GameManager PauseGame", "wait 2", "press GameManager ResumeGame");
 		Assert.Equal("1:14", Get<GUIText>("Timer").text);
-		string output = Run("wait 75");
+		Run("wait 14.3");
+		Assert.Equal("0:59", Get<GUIText>("Timer").text);
+		string output = Run("wait 61");
 		Assert.Contains("LevelFail", output);
 		Assert.Contains("sound LevelFail", output);
 		Assert.Contains("gameConfigs.runActions LEVELFAIL", output);
@@ -144,6 +146,7 @@ public class TrafficTests
 		Assert.Contains("LevelComplete", output);
 		Assert.Contains("sound LevelWin", output);
 		Assert.Contains("gameConfigs.runActions LEVELCOMPLETE", output);
+		Assert.DoesNotContain("dialog", output);
 		Assert.Equal(0, X("LevelWinUI"), 2);
 		Assert.Equal(4, PlayerPrefs.GetInt(GameSaveData.prefs_unlockedLevels));
 		Assert.Equal(Vector3.zero, Get<Rigidbody>("Car01(Clone)").velocity);
@@ -158,11 +161,22 @@ public class TrafficTests
 	}
 
 	[Fact]
+	public void WinningLevelFiveAsksForARatingUntilRated()
+	{
+		Traffic(5);
+		Run("enter CheckPointLvl5_Activator PlayerBody", "tap PlayGame");
+		Assert.Contains("dialog: Rate This Game", Run("press GameManager CheckPointsCount", "press GameManager CheckPointsCount"));
+		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.carsgame", Run("answer yes"));
+		Assert.Equal(1, PlayerPrefs.GetInt("RateMeShow"));
+		Run("press GameManager BackToGame", "wait 1", "enter CheckPointLvl5_Activator PlayerBody", "tap PlayGame");
+		Assert.DoesNotContain("dialog", Run("press GameManager CheckPointsCount", "press GameManager CheckPointsCount"));
+	}
+
+	[Fact]
 	public void ArrowTurnsTowardsItsTarget()
 	{
-		GameManager manager = Traffic(0);
-		manager.PointDirection(Obj("Lvl3CarPosi").transform);
-		Run("wait 1");
+		Traffic(0);
+		Run("press GameManager PointDirection Lvl3CarPosi", "wait 1");
 		Vector3 pointing = Obj("Arrow").transform.rotation * Vector3.forward;
 		Assert.Equal(0, Vector3.Distance(pointing, (new Vector3(30, 0, 30) - new Vector3(0, 2, 0)).normalized), 3);
 	}
@@ -173,7 +187,7 @@ public class TrafficTests
 		Level3();
 		Run("wait 10", "press GameManager CheckPointsCount");
 		Obj("Car01(Clone)").transform.position = new Vector3(1, 2, 3);
-		Run("press GameManager RetryTimer", "wait 1");
+		Run("press GameManager RetryTimer", "wait 0.9");
 		Assert.Equal(new Vector3(30, 0, 30), Obj("Car01(Clone)").transform.position);
 		Assert.Equal("1:14", Get<GUIText>("Timer").text);
 		Assert.Equal(0, GameManager.mstatic_gameManager.mf_collectedChck);
@@ -311,7 +325,8 @@ public class TrafficTests
 	public void HandBrakeStopsThePlayerCar()
 	{
 		Traffic(0);
-		Get<Rigidbody>("Car01(Clone)").velocity = new Vector3(5, 0, 0);
+		Run("drive Car01(Clone) 5 0 0");
+		Assert.Equal(new Vector3(5, 0, 0), Get<Rigidbody>("Car01(Clone)").velocity);
 		Run("press HandBrake StopCar");
 		Assert.Same(Get<HandBrake>("HandBrake"), HandBrake.mstatic_stopCar);
 		Assert.Equal(Vector3.zero, Get<Rigidbody>("Car01(Clone)").velocity);

@@ -17,7 +17,7 @@ public class iTweenPath : MonoBehaviour
 	{
 		iTweenPath path;
 		if (paths.TryGetValue(requestedName, out path)) return path.nodes.ToArray();
-		Debug.Log("No path with that name (" + requestedName + ") exists!");
+		Debug.Log("no camera path is named " + requestedName);
 		return null;
 	}
 }

@@ -47,7 +47,7 @@ namespace UnityEngine
 		internal static bool Known(string name)
 		{
 			if (name != null && scenes.ContainsKey(name)) return true;
-			Debug.Log("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+			Debug.Log("cannot load '" + name + "': no scene of that name is registered");
 			return false;
 		}
 
@@ -200,7 +200,7 @@ namespace UnityEngine
 				object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
 				Run(() => { m.Invoke(c, args); return true; });
 			}
-			if (!received) Debug.Log("SendMessage " + name + " has no receiver!");
+			if (!received) Debug.Log("no script on " + g.name + " takes the message " + name);
 		}
 
 		// The engine's messages (Awake, Start, Update, OnEnable ...) by name
