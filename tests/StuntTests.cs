@@ -37,7 +37,7 @@ public class StuntTests
 	public void WinningShowsTheWinPageOnce()
 	{
 		Stunt("StuntScene02");
-		Get<Rigidbody>("StuntCar").velocity = new Vector3(5, 0, 0);
+		Run("drive StuntCar 5 0 0");
 		string output = Run("press LevelManager LevelWinPage true", "wait 1.1");
 		Assert.Contains("LevelComplete", output);
 		Assert.Contains("sound LevelWin", output);
@@ -94,7 +94,7 @@ public class StuntTests
 		Run("press LevelManager LevelFail true", "press LevelManager RetryStunt");
 		Assert.Equal(new Vector3(20, 0, 100), Obj("StuntCar").transform.position);
 		Assert.False(StaticVariables.sv_levelFailed);
-		Get<Rigidbody>("StuntCar").velocity = new Vector3(5, 0, 0);
+		Run("drive StuntCar 5 0 0");
 		Run("press LevelManager LevelWinPage true", "press LevelManager RetryWholeLevel", "wait 1.1");
 		Assert.Equal(Vector3.zero, Obj("StuntCar").transform.position);
 		Assert.Equal(Vector3.zero, Get<Rigidbody>("StuntCar").velocity);

@@ -87,7 +87,7 @@ public class TrafficTests
 		Assert.True(Shown("PlayGame"));
 		Run("exit CheckPointLvl3_Activator PlayerBody");
 		Assert.False(Shown("PlayGame"));
-		Get<Rigidbody>("Car01(Clone)").velocity = new Vector3(5, 0, 0);
+		Run("drive Car01(Clone) 5 0 0");
 		Run("enter CheckPointLvl3_Activator PlayerBody", "tap PlayGame");
 		Assert.Equal(new Vector3(30, 0, 30), Obj("Car01(Clone)").transform.position);
 		Assert.Equal(Vector3.zero, Get<Rigidbody>("Car01(Clone)").velocity);
@@ -139,7 +139,7 @@ public class TrafficTests
 	public void CollectingEveryCheckpointWinsAndUnlocksTheNextLevel()
 	{
 		GameManager manager = Level3();
-		Get<Rigidbody>("Car01(Clone)").velocity = new Vector3(5, 0, 0);
+		Run("drive Car01(Clone) 5 0 0");
 		string output = Run("press GameManager CheckPointsCount");
 		Assert.DoesNotContain("LevelComplete", output);
 		output = Run("press GameManager CheckPointsCount", "wait 1");
