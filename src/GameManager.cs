@@ -561,8 +561,8 @@ public class GameManager : MonoBehaviour {
 		mgui_tuts.enabled = true;
 		//make it we don't ever show this again...
 		StaticVariables.sv_tutorialSeen = true;
-		//Show tutorial untill 
-		StartCoroutine(RemoveTutorial(15));
+		//Show tutorial untill; started by name so that a tap can stop it
+		StartCoroutine("RemoveTutorial", 15f);
 	}
 
 	/// <summary>

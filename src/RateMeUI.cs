@@ -44,7 +44,7 @@ public class RateMeUI : MonoBehaviour
 
             LevelManager.mscript_levelManager.levelFailUI.SetActive(true);    //show the level fail UI
          }
-         if(CloseBtn.GetScreenRect().Contains(Input.mousePosition))
+         if(CloseBtn.gameObject.activeSelf && CloseBtn.GetScreenRect().Contains(Input.mousePosition))
          {
             print ("Close btn");
             LevelManager.mscript_levelManager.rateMeUI.SetActive(false);     //close the ui

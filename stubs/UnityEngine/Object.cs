@@ -2,6 +2,7 @@
 // Transform): only the members the game's scripts call, with the lifecycle they expect.
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -138,25 +139,33 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 
 		// Runs to the first yield at once, then on after Update each frame
-		public Coroutine StartCoroutine(IEnumerator routine)
+		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
+
+		// Started by name, the only kind that StopCoroutine stops
+		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			Routine r = new Routine { owner = this, body = routine };
+			return Begin((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, new[] { value }), methodName);
+		}
+
+		Coroutine Begin(IEnumerator body, string methodName)
+		{
+			Routine r = new Routine { owner = this, body = body, method = methodName };
 			routines.Add(r);
 			r.Step();
 			return new Coroutine();
 		}
 
-		// Stops the coroutines of that method
+		// Stops the coroutines started by that name
 		public void StopCoroutine(string methodName)
 		{
-			foreach (Routine r in routines) if (r.body.GetType().Name.StartsWith("<" + methodName + ">")) r.done = true;
+			foreach (Routine r in routines) if (r.method == methodName) r.done = true;
 		}
 
 		public void Invoke(string methodName, float time) { calls.Add(new Routine { owner = this, method = methodName, due = Time.time + time, rate = -1 }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { calls.Add(new Routine { owner = this, method = methodName, due = Time.time + time, rate = repeatRate }); }
 	}
 
-	// A coroutine, or an Invoke when method is set
+	// A coroutine (method: the name it was started by), or an Invoke (method: the one it calls)
 	class Routine
 	{
 		internal MonoBehaviour owner;
