@@ -128,7 +128,7 @@ public class LevelManager : MonoBehaviour
 			//save the value as int
 			int output = int.Parse(input);
 			//add the value and put in static for saving it
-			mi_nextLvl = output = output + 1;
+			mi_nextLvl = output + 1;
 		}
     }
 
